@@ -215,6 +215,7 @@ public class GameData : MonoBehaviour {
 
 	public void Init(){
 		InitAchiveData();
+		InitDropProps();
 		selectedModelId = SingletonBase<PlayerData>.Instance.GetSelectedModel();
 		selectedModelLevel = IDTool.GetModelLevel(selectedModelId);
 		selectedModelType = IDTool.GetModelType(selectedModelId);
@@ -270,7 +271,7 @@ public class GameData : MonoBehaviour {
 	private void InitPlayerData(){
 	}
 
-	private void InitPlayerSelfSkill(){
+	public void InitPlayerSelfSkill(){
 		propExpMultiply = 1;
 		propCoinMultiply = 1;
 		propOilMultiply = 1;

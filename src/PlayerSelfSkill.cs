@@ -1,0 +1,6 @@
+public class PlayerSelfSkill : MonoSingletonBase<PlayerSelfSkill> {
+
+	public override void Init(){
+		GameData.Instance.InitPlayerSelfSkill();
+	}
+}
