@@ -76,12 +76,12 @@ Console.WriteLine($"Invincible Drive: {CreateEnemyManager.Instance.IsInvincible}
 data.StartLevelTimeCountIE();
 data.AddContinueKillCount();
 for (int kill = 2; kill <= 7; kill++) {
-	Engine.RunFrame(0.5f);
 	if (kill == 5) {
 		data.IsPause = true;
 		Engine.RunFrame(5);
 		data.IsPause = false;
 	}
+	Engine.RunFrame(0.5f);
 	data.AddContinueKillCount();
 }
 Console.WriteLine($"Invincible after 3 unpaused s: {CreateEnemyManager.Instance.IsInvincible}");

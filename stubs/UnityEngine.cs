@@ -15,7 +15,7 @@ namespace UnityEngine {
 		public static void RunFrame(float deltaTime){
 			Time.deltaTime = deltaTime;
 			foreach (var co in coroutines.ToArray()){
-				if (coroutines.Contains(co) && !co.routine.MoveNext()){
+				if (!co.routine.MoveNext()){
 					coroutines.Remove(co);
 				}
 			}

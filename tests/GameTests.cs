@@ -67,7 +67,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Drops_LieBelowTheBoundAndOtherFruitAreZero(){
+	public void InitAgain_RerollsDropsBelowTheBoundAndKeepsAttacks(){
 		GameData data = NewRound(101, 1);
 		data.Init();
 		PlayerPrefs.SetInt("SelectedLevel", 2);
@@ -77,6 +77,7 @@ public class GameTests {
 		Assert.Equal(0, data.RewardDic[PlayerData.ItemType.Grape]);
 		Assert.Equal(1, data.RewardDic[PlayerData.ItemType.Ganoderma]);
 		Assert.InRange(data.RewardDic[PlayerData.ItemType.Pear], 1, 5);
+		Assert.Equal(new[]{10f, 15, 20}, data.selectModelStateAddattack);
 	}
 
 	[Fact]
@@ -176,6 +177,7 @@ public class GameTests {
 		data.IsPause = true;
 		Engine.RunFrame(10);
 		data.IsPause = false;
+		Engine.RunFrame(.5f);
 		data.AddContinueKillCount();
 		Assert.Equal(2, data.continueKillCount);
 
